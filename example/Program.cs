@@ -22,8 +22,7 @@ public static class Program
 			commands.AddRange(new string[] { "frames", "250" });
 		try
 		{
-			for (int i = 0; i < commands.Count; i++)
-				Run(commands[i], commands, ref i);
+			Commands(commands.ToArray());
 		}
 		catch (Exception e)
 		{
@@ -33,26 +32,31 @@ public static class Program
 		return 0;
 	}
 
-	static void Run(string command, List<string> args, ref int i)
+	// Runs the commands on the live scene.
+	public static void Commands(params string[] args)
 	{
-		if (command == "frames")
+		for (int i = 0; i < args.Length; i++)
 		{
-			Engine.RunFrames(int.Parse(args[++i]));
-			Console.WriteLine(Status());
+			string command = args[i];
+			if (command == "frames")
+			{
+				Engine.RunFrames(int.Parse(args[++i]));
+				Console.WriteLine(Status());
+			}
+			else if (command == "click")
+				Live(args[++i]).GetComponent<Button>().onClick.Invoke();
+			else if (command == "press")
+				Input.Press(args[++i]);
+			else if (command == "touch")
+			{
+				GameObject a = Live(args[++i]);
+				a.SendMessage("OnTriggerEnter", Live(args[++i]).GetComponent<Collider>());
+			}
+			else if (command == "screen")
+				GlobalUIController.StartScreen(args[++i], 0.3f);
+			else
+				throw new Exception("unknown command " + command);
 		}
-		else if (command == "click")
-			Live(args[++i]).GetComponent<Button>().onClick.Invoke();
-		else if (command == "press")
-			Input.Press(args[++i]);
-		else if (command == "touch")
-		{
-			GameObject a = Live(args[++i]);
-			a.SendMessage("OnTriggerEnter", Live(args[++i]).GetComponent<Collider>());
-		}
-		else if (command == "screen")
-			GlobalUIController.StartScreen(args[++i], 0.3f);
-		else
-			throw new Exception("unknown command " + command);
 	}
 
 	static GameObject Live(string name)
@@ -108,6 +112,8 @@ public static class Program
 		foreach (string turning in new string[] { "TurntableCar", "Holder" })
 			if (GameObject.Find(turning) != null)
 				s.AppendFormat(" {0}={1:F0}deg", turning, Yaw(GameObject.Find(turning).transform));
+		if (Application.loadedLevelName == "ui")
+			s.Append(" ouya=" + (GameObject.Find("UI_SKULayer_OUYA") != null ? "kept" : "removed"));
 		s.Append(" ticks=" + Engine.frameCount);
 		return s.ToString();
 	}

@@ -65,7 +65,7 @@ public static class Scenes
 		ps.bestDistanceGantryPrefab = gantry;
 
 		SlotcarGeneratorScript gen = player.AddComponent<SlotcarGeneratorScript>();
-		gen.opponentPrefabs = new List<GameObject> { civvie, civvie, van, police };
+		gen.opponentPrefabs = new List<GameObject> { civvie, civvie, civvie, van, police };
 		gen.firstGenPos = 6;
 		gen.genInFrontDistance = 3;
 		gen.spacing = 1;
