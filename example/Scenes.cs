@@ -47,10 +47,7 @@ public static class Scenes
 		GameObject gantry = new GameObject("Gantry");
 		gantry.AddComponent<SlotCarGantryScript>();
 
-		GameObject player = Car("Player", "Player");
-		GameObject inner = Child(player, "Inner");
-		for (int n = 1; n <= 6; n++)
-			Child(inner, "CarType" + n);
+		GameObject player = DrivenCar("Player");
 		foreach (string section in new string[] { "Collider_Front", "Collider_Rear" })
 		{
 			GameObject s = Child(player, section);
@@ -107,10 +104,7 @@ public static class Scenes
 		menuCivvie.AddComponent<UISlotCarCivvieScript>();
 		Engine.KeepOutOfScene(menuCivvie);
 
-		GameObject car = Car("MenuCar", "Player");
-		GameObject inner = Child(car, "Inner");
-		for (int n = 1; n <= 6; n++)
-			Child(inner, "CarType" + n);
+		GameObject car = DrivenCar("MenuCar");
 		Driving(car.AddComponent<UISlotCarPlayerScript>(), 0.5f);
 		UISlotcarGeneratorScript gen = car.AddComponent<UISlotcarGeneratorScript>();
 		gen.opponentPrefabs = new List<GameObject> { menuCivvie };
@@ -171,6 +165,15 @@ public static class Scenes
 		GameObject prop = new GameObject("RoadsideProp");
 		Child(prop, "Holder");
 		prop.AddComponent<roadside_plane_script>();
+	}
+
+	static GameObject DrivenCar(string name)
+	{
+		GameObject car = Car(name, "Player");
+		GameObject inner = Child(car, "Inner");
+		for (int n = 1; n <= 6; n++)
+			Child(inner, "CarType" + n);
+		return car;
 	}
 
 	static void Driving(UISlotCarPlayerScript car, float maxSpeed)
