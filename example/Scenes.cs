@@ -11,7 +11,7 @@ public static class Scenes
 	public static void Load(string name)
 	{
 		// Seeded, so that a run repeats.
-		UnityEngine.Random.InitState(7);
+		UnityEngine.Random.InitState(9);
 		Engine.LoadScene(name, name == "ui" ? (Action)BuildUI : BuildLevel1);
 	}
 
