@@ -12,7 +12,7 @@ public class GlobalUIController : MonoBehaviour
 		inst = this;
 	}
 
-	// time is the length of the screen's transition.
+	// time is the length of the screen's transition; here the screens switch at once.
 	public static void StartScreen(string name, float time)
 	{
 		GameObject screenGO = null;

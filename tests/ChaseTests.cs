@@ -113,10 +113,10 @@ public class ChaseTests
 	{
 		SlotCarBaddieScript police = FollowingPolice();
 		SlotCarCivvieScript other = Civvie(police.linearZ, (police.slotIndex + 1) % 5);
-		police.SendMessage("OnTriggerEnter", other.GetComponent<Collider>());
+		police.gameObject.SendMessage("OnTriggerEnter", other.GetComponent<Collider>());
 		Assert.Equal(2, police.state);
 		SlotCarCivvieScript same = Civvie(police.linearZ, police.slotIndex);
-		police.SendMessage("OnTriggerEnter", same.GetComponent<Collider>());
+		police.gameObject.SendMessage("OnTriggerEnter", same.GetComponent<Collider>());
 		Assert.Equal(10, police.state);
 	}
 

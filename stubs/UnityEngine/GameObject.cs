@@ -22,7 +22,6 @@ namespace UnityEngine
 		}
 
 		internal override bool IsDestroyed() { return destroyed; }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 
 		public bool activeInHierarchy
