@@ -56,7 +56,10 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() where T : class
 		{
 			foreach (GameObject go in Tree())
-				if (go.activeInHierarchy && go.GetComponent<T>() != null) return go.GetComponent<T>();
+			{
+				T found = go.GetComponent<T>();
+				if (found != null && go.activeInHierarchy) return found;
+			}
 			return null;
 		}
 
