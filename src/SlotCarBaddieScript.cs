@@ -310,7 +310,7 @@ public class SlotCarBaddieScript : SlotCarBaseScript
 
         float lerp = linearX - slotLower;
         Vector3 newP = Vector3.Lerp(position, posL, lerp);
-        Quaternion newR = Quaternion.Slerp(rotL, rotL, lerp);
+        Quaternion newR = Quaternion.Slerp(rotation, rotL, lerp);
 
         // Eases 10% of the remaining gap toward toLinearX per step.
         linearX = linearX + (toLinearX - linearX) * slotChangeSpeed;

@@ -119,6 +119,9 @@ public class SlotCarBaseScript : BaseGO
         if (gen == null)
             return Vector3.zero;
 
+        if (generatorIndex < 0 || generatorIndex >= gen.activePieces.Count)
+            return Vector3.zero;
+
         GameObject piece = gen.activePieces[generatorIndex];
 
         if (piece == null)

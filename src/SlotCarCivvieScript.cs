@@ -85,6 +85,7 @@ public class SlotCarCivvieScript : SlotCarBaseScript
             if (GameVars.playerScr == null)
             {
                 Debug.Log("Poop");
+                return;
             }
 
             // Civvies that drop 2.5 units behind the player are removed.

@@ -201,9 +201,18 @@ public class UISlotCarPlayerScript : SlotCarBaseScript
 
 		RoadGeneratorScript gen = GameVars.roadGeneratorScript;
 		linearZ += Time.deltaTime * linearZVel;
-		// Wraps back to the start once past the last active road piece.
+		// Wraps back to the start once past the last active road piece; the other cars move back
+		// with it, so they keep their distance from the player.
 		if (linearZ >= gen.activePieces.Count)
+		{
+			foreach (SlotCarCivvieScript car in SlotCarCivvieScript.scriptList.Scripts)
+				car.linearZ -= linearZ;
+			foreach (UISlotCarCivvieScript car in UISlotCarCivvieScript.scriptList.Scripts)
+				car.linearZ -= linearZ;
+			foreach (SlotCarBaddieScript car in SlotCarBaddieScript.scriptList.Scripts)
+				car.linearZ -= linearZ;
 			linearZ = 0;
+		}
 
 		GameVars.playerDistance = linearZ; // update common var to be used for positioning gantries
 

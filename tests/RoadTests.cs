@@ -83,6 +83,22 @@ public class RoadTests
 	}
 
 	[Fact]
+	public void Traffic_GoesOnPastTheRoadsEndAndAfterThePlayerWraps()
+	{
+		Host.Start("level1", "frames", "1");
+		SlotCarPlayerScript player = GameVars.playerScr;
+		GameVars.roadGeneratorScript.piecesAhead = 1;
+		float z = player.linearZ;
+		while (player.linearZ >= z)
+		{
+			z = player.linearZ;
+			Engine.RunFrames(1);
+		}
+		Host.Run("frames", "300");
+		Assert.Contains(SlotCarCivvieScript.scriptList.Scripts, delegate (SlotCarCivvieScript c) { return c.linearZ < player.linearZ + 3.1f; });
+	}
+
+	[Fact]
 	public void TNUtils_ScalesLimitsAndDrawsBothEnds()
 	{
 		Assert.Equal(0.3f, TNUtils.ScaleTo(0.5f, 0.1f, 10, 100, 55), 4);
