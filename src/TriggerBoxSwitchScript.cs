@@ -13,7 +13,7 @@ public class TriggerBoxSwitchScript : SwitchBaseScript
 	{
 		switchState = SwitchState.Off;
 
-		MeshRenderer mr = (MeshRenderer)base.GetComponentInChildren<MeshRenderer>();
+		MeshRenderer mr = GetComponentInChildren<MeshRenderer>();
 		if (mr != null)
 			GameObject.Destroy(mr);
 	}
@@ -23,7 +23,7 @@ public class TriggerBoxSwitchScript : SwitchBaseScript
 		if (switchState == SwitchState.Off)
 		{
 			switchState = SwitchState.On;
-			base.SendSwitchMessage(SwitchMessage.Message.Clicked,string.Empty);
+			SendSwitchMessage(SwitchMessage.Message.Clicked,string.Empty);
 
 		}		
 	}

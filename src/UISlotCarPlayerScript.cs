@@ -57,7 +57,7 @@ public class UISlotCarPlayerScript : SlotCarBaseScript
 
 		InitButtonPress();
 
-		boxCollider = base.GetComponent<BoxCollider>();
+		boxCollider = GetComponent<BoxCollider>();
 		boxCollider.enabled = false;
 
 		SetupWheels();
@@ -71,7 +71,7 @@ public class UISlotCarPlayerScript : SlotCarBaseScript
 	{
 		for (int n = 0; n < carTypes.Count; n++)
 		{
-			GameObject carGO = carTypes[n] as GameObject;
+			GameObject carGO = carTypes[n];
 			carGO.SetActive(false);
 			if (n == carIndex)
 				carGO.SetActive(true);
