@@ -159,9 +159,7 @@ public class AudioHolderScript : MonoBehaviour {
     }
 
     public static AudioClip GetClipByName (string name) {
-        var s = GetScript ();
-        var c = s._GetClip (name);
-        return c;
+        return GetScript ()._GetClip (name);
     }
 
     static AudioHolderScript GetScript () {

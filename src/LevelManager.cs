@@ -86,10 +86,9 @@ public class LevelManager : MonoBehaviour {
 
 	public LevelItemData GetLevelByName(string name)
 	{
-		string n = name;
 		foreach(LevelItemData lid in levels)
 		{
-			if(lid.GetNameWithoutPathOrExtension() == n)
+			if(lid.GetNameWithoutPathOrExtension() == name)
 			{
 				return lid;
 			}
@@ -99,10 +98,9 @@ public class LevelManager : MonoBehaviour {
 
 	public LevelItemData GetLevelByFullPath(string name)
 	{
-		string n = name;
 		foreach(LevelItemData lid in levels)
 		{
-			if(lid.name == n)
+			if(lid.name == name)
 			{
 				return lid;
 			}
@@ -113,10 +111,9 @@ public class LevelManager : MonoBehaviour {
 	public int GetLevelIndexByFullPath(string name)
 	{
 		int i = 0;
-		string n = name;
 		foreach(LevelItemData lid in levels)
 		{
-			if(lid.name == n)
+			if(lid.name == name)
 			{
 				return i;
 			}
@@ -129,10 +126,9 @@ public class LevelManager : MonoBehaviour {
 	public int GetLevelIndexByName(string name)
 	{
 		int i = 0;
-		string n = name;
 		foreach(LevelItemData lid in levels)
 		{
-			if(lid.GetNameWithoutPathOrExtension() == n)
+			if(lid.GetNameWithoutPathOrExtension() == name)
 				{
 				return i;
 			}
@@ -159,8 +155,7 @@ public class LevelManager : MonoBehaviour {
 		if(index >= levels.Count)
 			return string.Empty;
 
-		string n = levels[index].name;
-		return n;
+		return levels[index].name;
 	}
 
 	public int CalculateScore()

@@ -315,17 +315,12 @@ public class SlotCarBaddieScript : SlotCarBaseScript
         // Eases 10% of the remaining gap toward toLinearX per step.
         linearX = linearX + (toLinearX - linearX) * slotChangeSpeed;
 
-        Vector3 pos = transform.position;
-        Quaternion rot = transform.rotation;
-
-        pos = newP;
         // Sideways movement this step, stored for the base class.
-        xvel = pos.x - prevPosition.x;
-        // Rotation is smoothed toward the target by rotSmoothingValue each step.
-        rot = Quaternion.Slerp(prevRotation, newR, rotSmoothingValue);
+        xvel = newP.x - prevPosition.x;
 
-        transform.position = pos;
-        transform.rotation = rot;
+        transform.position = newP;
+        // Rotation is smoothed toward the target by rotSmoothingValue each step.
+        transform.rotation = Quaternion.Slerp(prevRotation, newR, rotSmoothingValue);
     }
 
     public override void HitByPlayer(GameObject colliderSectionObj)

@@ -63,8 +63,7 @@ public class SlotCarBaseScript : BaseGO
         position = posA;
 
         Vector3 diff = posB - posA;
-        Quaternion rot = Quaternion.LookRotation(diff);
-        direction = rot;
+        direction = Quaternion.LookRotation(diff);
     }
 
     protected void GetPositionFromLinearZAndSlot(out Vector3 position, out Quaternion direction)
@@ -82,8 +81,7 @@ public class SlotCarBaseScript : BaseGO
             diff = Vector3.one;
         }
 
-        Quaternion rot = Quaternion.LookRotation(diff);
-        direction = rot;
+        direction = Quaternion.LookRotation(diff);
     }
 
     protected void SetPosAndRotFromLinearZAndSlot()
@@ -132,9 +130,7 @@ public class SlotCarBaseScript : BaseGO
         if (roadScript == null)
             return Vector3.zero;
 
-        Vector3 rPos = roadScript.EvaluatePosition(slot, seg);
-
-        return rPos;
+        return roadScript.EvaluatePosition(slot, seg);
     }
 
 
@@ -151,10 +147,7 @@ public class SlotCarBaseScript : BaseGO
 
     protected void GetPositionFromLinearZAndSlot_Test(out Vector3 position, out Quaternion direction)
     {
-        Vector3 posA = GetPosAt_Test(linearZ, slotIndex);
-        Vector3 posB = GetPosAt_Test(linearZ + lookAheadDistance, slotIndex);
-
-        position = posA;
+        position = GetPosAt_Test(linearZ, slotIndex);
 
         direction = Quaternion.identity;
     }
@@ -198,8 +191,6 @@ public class SlotCarBaseScript : BaseGO
         if (roadScript == null)
             return Vector3.zero;
 
-        Vector3 rPos = roadScript.EvaluatePosition(slot, seg);
-
-        return rPos;
+        return roadScript.EvaluatePosition(slot, seg);
     }
 }
