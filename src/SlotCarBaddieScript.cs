@@ -294,23 +294,23 @@ public class SlotCarBaddieScript : SlotCarBaseScript
         Vector3 prevPosition = transform.position;
         Quaternion prevRotation = transform.rotation;
         
-        Vector3 position;
-        Quaternion rotation;
+        Vector3 posLower;
+        Quaternion rotLower;
 
         // linearX between two lanes is split into the lower lane and a fraction, e.g. 2.3 blends
         // lane 2 and 3 at 0.3.
         int slotLower = (int)linearX; 
         int slotHigher = slotLower + 1; 
 
-        GetPosition(linearZ, slotLower, out position, out rotation);
+        GetPosition(linearZ, slotLower, out posLower, out rotLower);
 
-        Vector3 posL;
-        Quaternion rotL;
-        GetPosition(linearZ, slotHigher, out posL, out rotL);
+        Vector3 posHigher;
+        Quaternion rotHigher;
+        GetPosition(linearZ, slotHigher, out posHigher, out rotHigher);
 
         float lerp = linearX - slotLower;
-        Vector3 newP = Vector3.Lerp(position, posL, lerp);
-        Quaternion newR = Quaternion.Slerp(rotation, rotL, lerp);
+        Vector3 newP = Vector3.Lerp(posLower, posHigher, lerp);
+        Quaternion newR = Quaternion.Slerp(rotLower, rotHigher, lerp);
 
         // Eases 10% of the remaining gap toward toLinearX per step.
         linearX = linearX + (toLinearX - linearX) * slotChangeSpeed;
